@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class BackToMenu : MonoBehaviour
+{
+    public Button btn;
+	
+    void OnEnable()
+    {
+        btn.onClick.AddListener(MyFunction);
+    }
+
+    void MyFunction()
+    {
+        SceneManager.LoadScene("MENUSCENE");
+    }
+	
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GlassBreak : MonoBehaviour {
+
+    public void BreakGlass() {
+        Destroy(gameObject);
+    }
+}

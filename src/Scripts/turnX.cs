@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class turnX : MonoBehaviour
+{
+
+    public float maxLookAngle = 85f;
+    public float mouseSensivity = 10f;
+    private Vector3 rotation;
+    // Start is called before the first frame update
+    
+   
+    void Start()
+    {
+        rotation = new Vector3(0, 0, 0);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+public class backToGame : MonoBehaviour
+{
+    public GameObject menu;
+    public Button myButton;
+    public QuitOnEsc esci;
+
+    private void OnEnable()
+    {
+        myButton.onClick.AddListener(MyFunction);
+ 
+    }
+
+    void MyFunction()
+        {
+            menu.SetActive(false);
+            esci.state = !esci.state;
+            esci.update = true;
+        }
+
+    void Update()
+    {
+         
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class exittiScripti : MonoBehaviour
+{   
+    void OnPress()
+    {
+        Application.Quit();
+    }
+}
