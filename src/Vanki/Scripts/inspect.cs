@@ -3,7 +3,7 @@ using UnityEngine;
 public class inspect : MonoBehaviour
 {
     public Animation animaatioon;
-    void update()
+    void Update()
     {
        if (Input.GetKey("f"))
         {
