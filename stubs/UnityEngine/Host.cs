@@ -85,7 +85,7 @@ namespace UnityEngine
                 RunDue(invokes);
                 foreach (var c in coroutines.ToList())
                     if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
-                    else if (c.frame < frame && time + 1e-5 >= c.due) { coroutines.Remove(c); Advance(c.owner, c.routine); }
+                    else if (c.frame < frame && time + 1e-5 >= c.due) { coroutines.Remove(c); Run(c.owner, c.routine); }
                 RunDue(events);
                 ForEach(m => Send(m, "LateUpdate"));
                 RunDue(destroys);
@@ -107,9 +107,8 @@ namespace UnityEngine
                 foreach (var l in due) { list.Remove(l); l.act(); }
         }
 
-        internal static void Run(MonoBehaviour owner, IEnumerator routine) { Advance(owner, routine); }
-
-        static void Advance(MonoBehaviour owner, IEnumerator routine)
+        // Runs a coroutine up to its next yield: null waits a frame, WaitForSeconds its seconds.
+        internal static void Run(MonoBehaviour owner, IEnumerator routine)
         {
             if (!routine.MoveNext()) return;
             double wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
