@@ -95,7 +95,7 @@ namespace UnityEngine
 
         static void ForEach(Action<MonoBehaviour> message)
         {
-            foreach (MonoBehaviour m in objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour m in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
                 if (m && m.enabled && m.gameObject.activeInHierarchy) message(m);
         }
 
@@ -103,7 +103,8 @@ namespace UnityEngine
 
         static void RunDue(List<(double due, Action act)> list)
         {
-            for (var due = list.Where(l => l.due <= time + 1e-5).ToList(); due.Count > 0; due = list.Where(l => l.due <= time + 1e-5).ToList())
+            List<(double due, Action act)> due;
+            while ((due = list.Where(l => l.due <= time + 1e-5).ToList()).Count > 0)
                 foreach (var l in due) { list.Remove(l); l.act(); }
         }
 
