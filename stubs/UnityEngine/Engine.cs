@@ -104,7 +104,7 @@ namespace UnityEngine
     // Keeps its parameters; a trigger set, or a bool turned true, plays the host's clip of that name.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        internal Dictionary<string, bool> parameters = new Dictionary<string, bool>();
         internal readonly Dictionary<string, (string, float)[]> clips = new Dictionary<string, (string, float)[]>();
 
         public bool GetBool(string name) { return parameters.TryGetValue(name, out bool v) && v; }

@@ -71,6 +71,7 @@ namespace UnityEngine
                 var k = (Component)c.MemberwiseClone();
                 k.gameObject = copy;
                 if (k is MonoBehaviour m) m.awoken = m.started = false;
+                if (k is Animator a) a.parameters = new Dictionary<string, bool>(a.parameters);
                 copy.components.Add(k);
                 map[c] = k;
             }
