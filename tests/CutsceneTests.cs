@@ -169,4 +169,32 @@ public class CutsceneTests : SceneTest
         Assert.True(music.kajari.isPlaying);
         Assert.Equal(0f, fade.img.alpha);
     }
+
+    [Fact]
+    public void WalkingIntoTriggersStartsCutsceneThenLoadsTheBeginning()
+    {
+        MakePlayer();
+        GameObject trigger = MakeBox("Cutscene-alue", "Untagged", new Vector3(0, 10, 3), new Vector3(4, 20, 1));
+        trigger.GetComponent<BoxCollider>().isTrigger = true;
+        var actors = new GameObject("Näyttelijät");
+        actors.SetActive(false);
+        var manager = trigger.AddComponent<cutsceneManager>();
+        manager.Anim = trigger.AddComponent<Animator>();
+        manager.PlayOnPositionTrigger = true;
+        manager.ObjectsToEnableOnStart = new[] { actors };
+        manager.ObjectsToDisableOnStart = new GameObject[0];
+        GameObject end = MakeBox("Loppu", "Untagged", new Vector3(0, 10, 8), new Vector3(4, 20, 1));
+        end.GetComponent<BoxCollider>().isTrigger = true;
+        end.AddComponent<backToBeginning>();
+
+        Host.Axis("Vertical", 1);
+        Host.Step(5);
+        Assert.False(manager.Anim.GetBool("CutScene"));
+        Host.Step(10);
+        Assert.True(manager.Anim.GetBool("CutScene"));
+        Assert.True(actors.activeSelf);
+        Assert.Equal("", SceneManager.GetActiveScene().name);
+        Host.Step(30);
+        Assert.Equal("SampleScene_teksti", SceneManager.GetActiveScene().name);
+    }
 }

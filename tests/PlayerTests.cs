@@ -5,20 +5,56 @@ using Xunit;
 
 public class PlayerTests : SceneTest
 {
-    GameObject player, cam;
-    Movement move;
-    turn look;
-
-    void MakePlayer()
+    [Fact]
+    public void AxesWalkByFacingShiftRunsCtrlCrouchesSpaceJumps()
     {
-        player = new GameObject("ukko") { tag = "Player" };
-        cam = new GameObject("Main Camera");
-        cam.transform.SetParent(player.transform);
-        move = player.AddComponent<Movement>();
-        move.control = player.AddComponent<CharacterController>();
-        look = player.AddComponent<turn>();
-        look.Yaxis = player;
-        look.Xaxis = cam;
+        MakePlayer();
+        look.startRotation = new Vector3(0, 90, 0);
+        Host.Step();
+        Assert.True(move.control.isGrounded);
+        Host.Axis("Vertical", 1);
+        Host.Step(10);
+        Assert.Equal(2f, player.transform.position.x, 3);
+        Assert.Equal(0f, player.transform.position.z, 3);
+
+        Host.Hold("left shift");
+        Host.Step(10);
+        Assert.Equal(6f, player.transform.position.x, 3);
+        Assert.True(cam.transform.localPosition.y > 0);
+
+        Host.Hold("left ctrl");
+        Host.Step(10);
+        Assert.Equal(-80f, move.control.height);
+        Assert.Equal(10f, player.transform.position.x, 3);
+        Assert.Equal(0.5f, player.transform.position.y, 3);
+
+        Host.Axis("Vertical", 0);
+        Host.Hold("space");
+        Host.Step(5);
+        Host.Hold();
+        Assert.True(player.transform.position.y > 11);
+        Assert.False(move.control.isGrounded);
+        Host.Step(20);
+        Assert.Equal(10f, player.transform.position.y, 3);
+        Assert.True(move.control.isGrounded);
+    }
+
+    [Fact]
+    public void WalkingIntoLooseBodyStopsAndPushesIt()
+    {
+        MakePlayer();
+        GameObject crate = MakeBox("Laatikko", "Untagged", new Vector3(0, 1, 2), new Vector3(2, 2, 2));
+        var body = crate.AddComponent<Rigidbody>();
+        Host.Axis("Vertical", 1);
+        Host.Step(3);
+        Assert.Equal(0.5f, player.transform.position.z, 2);
+        Assert.Equal(10f, body.velocity.z, 3);
+        Assert.Equal(2.2f, crate.transform.position.z, 3);
+        body.isKinematic = true;
+        body.velocity = Vector3.zero;
+        Host.Step(10);
+        Assert.Equal(2.2f, crate.transform.position.z, 3);
+        Assert.Equal(0.7f, player.transform.position.z, 2);
     }
 
     [Fact]

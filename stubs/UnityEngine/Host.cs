@@ -81,6 +81,7 @@ namespace UnityEngine
                 Input.held = new HashSet<string>(heldNext);
                 ForEach(m => { if (!m.started) { m.started = true; Send(m, "Start"); } });
                 ForEach(m => Send(m, "FixedUpdate"));
+                Physics.Step();
                 ForEach(m => Send(m, "Update"));
                 RunDue(invokes);
                 foreach (var c in coroutines.ToList())

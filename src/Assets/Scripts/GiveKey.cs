@@ -9,7 +9,7 @@ public class GiveKey : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (diediedie.health < 0 && !alreadyGiven)
+        if (diediedie.health <= 0 && !alreadyGiven)
         {
             foreach (Transform child in avain.transform.parent)
             {

@@ -92,7 +92,7 @@ public class Movement : MonoBehaviour
             setHyppyNopeus--;
             moveDirection.y = hyppyKorkeus / setHyppyNopeus * Time.deltaTime;
         }
-        else if (setHyppyNopeus < hyppyNopeus / hidastusKohta && setHyppyNopeus > 0) //Jos ei olla ensimmäisessä pompussa niin hidastetaan hyppyä
+        else if (setHyppyNopeus <= hyppyNopeus / hidastusKohta && setHyppyNopeus > 0) //Jos ei olla ensimmäisessä pompussa niin hidastetaan hyppyä
         {
             setHyppyNopeus--;
             moveDirection.y = hyppyKorkeus / Map(setHyppyNopeus, 0, hyppyNopeus, hyppyNopeus, 0) * Time.deltaTime; //Nopeus, min, max, min, max

@@ -173,7 +173,7 @@ public class VeryHighQualityBot : MonoBehaviour
 
         float awd = Mathf.Round(Random.Range(0f, ampumisTarkkuusProsenteissa
          + Vector3.Distance(transform.position, ukkeli.transform.position) / etäisyydenVaikutuksenVähennys));
-        if (Physics.Raycast(ukkeli.transform.position-transform.position, transform.forward, aseenKantama))
+        if (Physics.Raycast(transform.position, transform.forward, aseenKantama))
         {
             hudi.updateHP(aseDamage);
 
