@@ -62,14 +62,6 @@ public class CombatTests : SceneTest
         return die;
     }
 
-    void Click(int frames)
-    {
-        Host.Hold("mouse 0");
-        Host.Step();
-        Host.Hold();
-        Host.Step(frames);
-    }
-
     [Fact]
     public void KnifeAndPistolEventsWoundBreakGlassSparkAndPush()
     {
@@ -78,12 +70,12 @@ public class CombatTests : SceneTest
         Idie enemy = MakeEnemy(new Vector3(0, 10, 5));
         Host.Step();
         Assert.Equal("∞", TextOf(ammoText));
-        Click(5);
+        Press("mouse 0", 5);
         Assert.True(knife.audioData.isPlaying);
         Assert.Equal(100f, enemy.health);
         Host.Step(25);
         Assert.Equal(60f, enemy.health);
-        Click(20);
+        Press("mouse 0", 20);
         Assert.Equal(20f, enemy.health);
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Veri").Length);
 
@@ -92,14 +84,14 @@ public class CombatTests : SceneTest
         enemy.gameObject.SetActive(false);
         GameObject window = MakeBox("Ikkuna", "Ikkuna", new Vector3(0, 10, 5), new Vector3(4, 4, 0.1f));
         window.AddComponent<GlassBreak>();
-        Click(30);
+        Press("mouse 0", 30);
         Assert.True(window == null);
         Assert.Equal(0f, Vector3.Distance(new Vector3(0, 10, 4.95f), GameObject.FindGameObjectsWithTag("Kipinä")[1].transform.position), 3);
         Assert.Equal("6", TextOf(ammoText));
 
         GameObject crate = MakeBox("Laatikko", "Untagged", new Vector3(0, 10, 5), new Vector3(2, 2, 2));
         var body = crate.AddComponent<Rigidbody>();
-        Click(10);
+        Press("mouse 0", 10);
         Assert.Equal(100f, body.velocity.z, 3);
         Assert.True(crate.transform.position.z > 5);
         Assert.Equal("5", TextOf(ammoText));
@@ -110,7 +102,7 @@ public class CombatTests : SceneTest
     {
         MakeArmedPlayer();
         MakePistol(1);
-        Click(1);
+        Press("mouse 0", 1);
         Assert.Equal("0", TextOf(ammoText));
         Host.Step(60);
         Assert.Equal("1", TextOf(ammoText));
@@ -136,10 +128,7 @@ public class CombatTests : SceneTest
         Assert.Equal("25", TextOf(ammoText));
         Assert.Equal(75f, enemy.health);
         Assert.True(anim.GetBool("Ammu"));
-        Host.Hold("r");
-        Host.Step();
-        Host.Hold();
-        Host.Step(30);
+        Press("r");
         Assert.True(anim.GetBool("Reload"));
         Assert.Equal("25", TextOf(ammoText));
         Host.Step(25);
@@ -196,8 +185,8 @@ public class CombatTests : SceneTest
         Viisari needle = guard.viisariHud;
         needle.maxTurn = -90;
 
-        Click(30);
-        Click(30);
+        Press("mouse 0", 30);
+        Press("mouse 0", 30);
         Assert.Equal(0f, guard.health);
         Assert.True(guard.col.isTrigger);
         Assert.False(ai.enabled);
@@ -212,7 +201,7 @@ public class CombatTests : SceneTest
         Assert.Equal(342f, needle.transform.eulerAngles.z, 1);
 
         knife.gameObject.SetActive(true);
-        Click(20);
+        Press("mouse 0", 20);
         Assert.Equal(0f, guard.health);
         Assert.Equal(100f, needle.curNet);
         Host.Step(100);

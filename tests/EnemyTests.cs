@@ -40,10 +40,7 @@ public class EnemyTests : SceneTest
         Assert.Equal(90f, thug.transform.position.z, 0);
         Assert.Equal(0f, Vector3.Distance(bone.transform.position + phoneHand.offset, bot.puhelin.transform.position), 3);
 
-        Host.Hold("mouse 0");
-        Host.Step();
-        Host.Hold();
-        Host.Step(70);
+        Press("mouse 0", 70);
         Assert.False(bot.anim.GetBool("Näpyttely"));
         Assert.True(bot.ase.activeSelf);
         Assert.False(bot.puhelin.activeSelf);

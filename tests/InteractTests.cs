@@ -24,14 +24,6 @@ public class InteractTests : SceneTest
     // Something 5 ahead of the camera.
     static GameObject Ahead(string name, string tag) { return MakeBox(name, tag, new Vector3(0, 10, 5), new Vector3(2, 4, 0.2f)); }
 
-    static void Press(string key, int frames = 30)
-    {
-        Host.Hold(key);
-        Host.Step();
-        Host.Hold();
-        Host.Step(frames);
-    }
-
     [Fact]
     public void DoorsOpenWithEAndGuardDoorNeedsTheKey()
     {

@@ -40,6 +40,15 @@ public abstract class SceneTest
         return h;
     }
 
+    // Holds a key or mouse button for one frame, then runs frames with nothing held.
+    protected static void Press(string key, int frames = 30)
+    {
+        Host.Hold(key);
+        Host.Step();
+        Host.Hold();
+        Host.Step(frames);
+    }
+
     // A text on the HUD, as the weapons' ammo and the interaction prompt.
     protected static GameObject MakeText(string name)
     {
