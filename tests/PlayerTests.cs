@@ -123,6 +123,7 @@ public class PlayerTests : SceneTest
         Host.Hold("escape");
         Host.Step();
         Host.Hold();
+        Host.Step();
         Assert.True(menu.activeSelf);
         Assert.False(look.enabled);
         Assert.False(move.enabled);

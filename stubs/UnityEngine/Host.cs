@@ -79,25 +79,26 @@ namespace UnityEngine
                 deltaTime = dt;
                 Input.before = Input.held;
                 Input.held = new HashSet<string>(heldNext);
-                ForEach(m => { if (!m.started) { m.started = true; Send(m, "Start"); } });
-                ForEach(m => Send(m, "FixedUpdate"));
+                ForEach(false, m => { m.started = true; Send(m, "Start"); });
+                ForEach(true, m => Send(m, "FixedUpdate"));
                 Physics.Step();
-                ForEach(m => Send(m, "Update"));
+                ForEach(true, m => Send(m, "Update"));
                 RunDue(invokes);
                 foreach (var c in coroutines.ToList())
                     if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
                     else if (c.frame < frame && time + 1e-5 >= c.due) { coroutines.Remove(c); Run(c.owner, c.routine); }
                 RunDue(events);
-                ForEach(m => Send(m, "LateUpdate"));
+                ForEach(true, m => Send(m, "LateUpdate"));
                 RunDue(destroys);
                 if (sceneToLoad != null) LoadScene();
             }
         }
 
-        static void ForEach(Action<MonoBehaviour> message)
+        // A script enabled during a frame gets its Start at the next frame, before any of its updates.
+        static void ForEach(bool started, Action<MonoBehaviour> message)
         {
             foreach (MonoBehaviour m in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
-                if (m && m.enabled && m.gameObject.activeInHierarchy) message(m);
+                if (m && m.enabled && m.gameObject.activeInHierarchy && m.started == started) message(m);
         }
 
         internal static void Later(List<(double due, Action act)> list, float delay, Action act) { list.Add((time + delay, act)); }
