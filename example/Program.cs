@@ -190,7 +190,7 @@ static class Program
         {
             Box("Seinä", "Untagged", new Vector3(x, 10, 140), new Vector3(25, 20, 1));
             Box("Seinä", "Untagged", new Vector3(x, 10, 200), new Vector3(25, 20, 1));
-            Box("Seinä", "Untagged", new Vector3(x * 30 / 17.5f, 10, 170), new Vector3(1, 20, 60));
+            Box("Seinä", "Untagged", new Vector3(Math.Sign(x) * 30, 10, 170), new Vector3(1, 20, 60));
         }
         GameObject door = Box("Vartijaovi", "Untagged", new Vector3(0, 10, 140), new Vector3(10, 20, 1));
         var target = door.AddComponent<Target>();
