@@ -114,7 +114,7 @@ public class veryHighQualityVartija : MonoBehaviour
                    
                 }
 
-                transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.time * damping);
+                transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * damping);
                  damping += speed;
             }
             

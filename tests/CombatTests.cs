@@ -211,6 +211,7 @@ public class CombatTests : SceneTest
     [Fact]
     public void GuardWakesOnKnifeChasesShootsOnlyThePlayerAndBacksOff()
     {
+        Host.Step(1, 100);
         MakeArmedPlayer();
         VeitsiScripti knife = MakeKnife();
         knife.gameObject.SetActive(false);
@@ -249,5 +250,9 @@ public class CombatTests : SceneTest
         Host.Step();
         Assert.True(ai.anim.GetBool("TakaperinKävely"));
         Assert.True(ai.transform.position.z > z);
+
+        player.transform.position = new Vector3(20, 10, z - 20);
+        Host.Step(2); // 100 s into the game it turns toward the player (135) by a little a frame
+        Assert.InRange(ai.transform.eulerAngles.y, 175, 180);
     }
 }

@@ -40,13 +40,17 @@ public class EnemyTests : SceneTest
         Assert.Equal(90f, thug.transform.position.z, 0);
         Assert.Equal(0f, Vector3.Distance(bone.transform.position + phoneHand.offset, bot.puhelin.transform.position), 3);
 
-        Press("mouse 0", 70);
+        Press("mouse 0", 200);
         Assert.False(bot.anim.GetBool("Näpyttely"));
         Assert.True(bot.ase.activeSelf);
         Assert.False(bot.puhelin.activeSelf);
         Assert.InRange(Vector3.Distance(thug.transform.position, player.transform.position), 30, 50);
         Assert.False(bot.anim.GetBool("Kävely"));
         Assert.Equal(85f, hud.curHp);
+        GameObject crate = MakeBox("Laatikko", "Untagged", (thug.transform.position + player.transform.position) / 2, new Vector3(2, 2, 2));
+        Host.Step(60);
+        Assert.Equal(85f, hud.curHp);
+        Object.Destroy(crate);
 
         float distance = Vector3.Distance(thug.transform.position, player.transform.position);
         player.transform.position = player.transform.position + new Vector3(0, 0, distance - 20);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -42,6 +44,16 @@ public class MarkerTests : SceneTest
     public void IconShowsAtTargetsScreenPointAndGoesOutOfRangeOrDisabled()
     {
         MakeMarker();
+        target.transform.position = new Vector3(0, 0, 0.5f);
+        var errors = new StringWriter();
+        TextWriter stderr = Console.Error;
+        Console.SetError(errors);
+        Host.Step();
+        Console.SetError(stderr);
+        Assert.Equal("", errors.ToString());
+        Assert.Null(Icon());
+
+        target.transform.position = new Vector3(0, 0, 10);
         Host.Step();
         Assert.Equal(400f, Icon().position.x, 2);
         Assert.Equal(300f, Icon().position.y, 2);
@@ -58,23 +70,31 @@ public class MarkerTests : SceneTest
         notif.enabled = false;
         Host.Step();
         Assert.Null(Icon());
+        notif.enabled = true;
+        Host.Step();
+        Assert.NotNull(Icon());
     }
 
     [Fact]
     public void IconClampsIntoAnEdgeArrowAtTheSidesAndGrowsNear()
     {
         MakeMarker();
+        notif.xOffset = 5;
         target.transform.position = new Vector3(20, 0, 10);
         Host.Step();
-        Assert.Equal(750f, Icon().position.x, 2);
+        Assert.Equal(755f, Icon().position.x, 2);
         Assert.Equal(270f, Icon().eulerAngles.z, 2);
         Assert.Same(arrowTexture, Icon().GetComponent<RawImage>().texture);
         Assert.Equal(2f, Icon().localScale.x);
 
         target.transform.position = new Vector3(-20, 0, 10);
         Host.Step();
-        Assert.Equal(50f, Icon().position.x, 2);
+        Assert.Equal(55f, Icon().position.x, 2);
         Assert.Equal(90f, Icon().eulerAngles.z, 2);
+
+        target.transform.position = new Vector3(0, 0, -10);
+        Host.Step(3);
+        Assert.Equal(55f, Icon().position.x, 2);
 
         target.transform.position = new Vector3(0, 0, 3);
         Host.Step();

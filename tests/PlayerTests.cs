@@ -17,15 +17,20 @@ public class PlayerTests : SceneTest
         Assert.Equal(2f, player.transform.position.x, 3);
         Assert.Equal(0f, player.transform.position.z, 3);
 
+        move.heilutusSpeed = 1000;
         Host.Hold("left shift");
         Host.Step(10);
         Assert.Equal(6f, player.transform.position.x, 3);
-        Assert.True(cam.transform.localPosition.y > 0);
+        Assert.Equal(6f, cam.transform.localPosition.y, 3);
+        player.SetActive(false);
+        player.SetActive(true);
+        Host.Step();
+        Assert.Equal(0f, cam.transform.localPosition.y, 3);
 
         Host.Hold("left ctrl");
         Host.Step(10);
         Assert.Equal(-80f, move.control.height);
-        Assert.Equal(10f, player.transform.position.x, 3);
+        Assert.Equal(10.4f, player.transform.position.x, 3);
         Assert.Equal(0.5f, player.transform.position.y, 3);
 
         Host.Axis("Vertical", 0);
@@ -104,14 +109,13 @@ public class PlayerTests : SceneTest
         esc.escMenu = menu;
         esc.turni = look;
         esc.movetron = move;
-        var canvas = new GameObject("Canvas");
-        canvas.SetActive(false);
-        back = canvas.AddComponent<Button>();
-        var backScript = canvas.AddComponent<backToGame>();
+        var backButton = new GameObject("Takaisin");
+        backButton.transform.SetParent(menu.transform);
+        back = backButton.AddComponent<Button>();
+        var backScript = backButton.AddComponent<backToGame>();
         backScript.menu = menu;
         backScript.myButton = back;
         backScript.esci = esc;
-        canvas.SetActive(true);
         return esc;
     }
 
@@ -137,6 +141,14 @@ public class PlayerTests : SceneTest
         Assert.True(move.enabled);
         Assert.False(Cursor.visible);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+
+        Host.Step(30);
+        Host.Hold("escape");
+        Host.Step();
+        Host.Hold();
+        back.onClick.Invoke();
+        Host.Step(2);
+        Assert.False(menu.activeSelf);
 
         Host.Step(30);
         Host.Hold("escape");

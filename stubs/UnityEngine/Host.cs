@@ -118,6 +118,12 @@ namespace UnityEngine
             coroutines.Add((owner, routine, time + wait, frame));
         }
 
+        // Drops the owner's coroutines made by the named iterator method (C# names its class "<name>d__N").
+        internal static void Stop(MonoBehaviour owner, string name)
+        {
+            coroutines.RemoveAll(c => c.owner == owner && c.routine.GetType().Name.StartsWith("<" + name + ">"));
+        }
+
         internal static void Wake(MonoBehaviour m)
         {
             if (!m.awoken) { m.awoken = true; Send(m, "Awake"); }

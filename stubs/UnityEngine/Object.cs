@@ -221,5 +221,10 @@ namespace UnityEngine
         {
             Host.Run(this, (IEnumerator)Host.Send(this, methodName));
         }
+
+        public void StopCoroutine(string methodName)
+        {
+            Host.Stop(this, methodName);
+        }
     }
 }

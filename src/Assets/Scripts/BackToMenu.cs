@@ -11,6 +11,11 @@ public class BackToMenu : MonoBehaviour
         btn.onClick.AddListener(MyFunction);
     }
 
+    void OnDisable()
+    {
+        btn.onClick.RemoveListener(MyFunction);
+    }
+
     void MyFunction()
     {
         SceneManager.LoadScene("MENUSCENE");

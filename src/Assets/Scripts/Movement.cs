@@ -28,9 +28,11 @@ public class Movement : MonoBehaviour
     private float setHyppyNopeus;
     private float nextFire;
     private bool IsGrounded;
+    private bool shaking;
 
     IEnumerator shake()
     {
+        shaking = true;
         fpsCamera.transform.Translate(Vector3.up * offset / 10);
 
         if (direction == "up")
@@ -41,6 +43,7 @@ public class Movement : MonoBehaviour
                 yield return null;
             }
             direction = "down";
+            shaking = false;
             yield break;
         }
         while (offset > -heilutusAmount)
@@ -49,6 +52,13 @@ public class Movement : MonoBehaviour
             yield return null;
         }
         direction = "up";
+        shaking = false;
+    }
+
+    void OnDisable()
+    {
+        StopCoroutine("shake");
+        shaking = false;
     }
 
     void FixedUpdate() //oletusupdate{}
@@ -63,7 +73,7 @@ public class Movement : MonoBehaviour
         if (Input.GetKey(KeyCode.LeftShift) && moveVertical > 0 && !Input.GetKey(KeyCode.LeftControl) && control.isGrounded) //Jos liikkuu eteenpäin ja teetä shift, laitetaan moveSpeed * nopeuskerroin
         {
             setRunSpeed = moveSpeed * runMultiplier;
-            StartCoroutine("shake"); //aloitetaan heilunta
+            if (!shaking) StartCoroutine("shake"); //aloitetaan heilunta
         }
         else //Muussa tapauksessa palautetaan paskat normaaleiksi
         {

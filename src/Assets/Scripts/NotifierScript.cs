@@ -48,7 +48,7 @@ public class NotifierScript : MonoBehaviour {
 			Destroy(realObject); //Tappoesine
 
 		}
-		ourState = Vector3.Distance(Camera.main.transform.position, gun.transform.position) < maxDistance; //Ollaanko lähellä mitenkä
+		ourState = Vector3.Distance(Camera.main.transform.position, gun.transform.position) < maxDistance && state; //Ollaanko lähellä mitenkä
 
 		if (ourState == true) {
             p = Camera.main.WorldToScreenPoint(gun.transform.position); //Kohteen todellinen sijainti ruudulla
@@ -66,9 +66,10 @@ public class NotifierScript : MonoBehaviour {
 				clampedPos = new Vector3(Mathf.Clamp(p.x, 0 + xBorderPadding, Camera.main.pixelWidth - xBorderPadding), Mathf.Clamp(p.y, 0 + yBorderPadding, Camera.main.pixelHeight - yBorderPadding), 0);
             }
              
-            clampedPos.x += xOffset;
-            clampedPos.y += yOffset;
-            realObject.transform.position = clampedPos;
+            Vector3 pos = clampedPos;
+            pos.x += xOffset;
+            pos.y += yOffset;
+            realObject.transform.position = pos;
             realObject.transform.rotation = Quaternion.Euler(0, 0, rotation);
 
             timeCount = 0;
@@ -90,6 +91,7 @@ public class NotifierScript : MonoBehaviour {
 	void OnDisable() 
 	{
 		Destroy(realObject); //Jos esine sammutetaan, sammuta realobject
+		state = false;
 	}
 	void OnDestroy()
 	{

@@ -14,6 +14,11 @@ public class backToGame : MonoBehaviour
  
     }
 
+    private void OnDisable()
+    {
+        myButton.onClick.RemoveListener(MyFunction);
+    }
+
     void MyFunction()
         {
             menu.SetActive(false);

@@ -104,7 +104,7 @@ public class VeryHighQualityBot : MonoBehaviour
 
                 }
 
-                transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.time * damping);
+                transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * damping);
                 damping += speed;
  
             }
@@ -173,7 +173,7 @@ public class VeryHighQualityBot : MonoBehaviour
 
         float awd = Mathf.Round(Random.Range(0f, ampumisTarkkuusProsenteissa
          + Vector3.Distance(transform.position, ukkeli.transform.position) / etäisyydenVaikutuksenVähennys));
-        if (Physics.Raycast(transform.position, transform.forward, aseenKantama))
+        if (Physics.Raycast(transform.position, transform.forward, out RaycastHit info, aseenKantama) && info.transform.CompareTag("Player"))
         {
             hudi.updateHP(aseDamage);
 
