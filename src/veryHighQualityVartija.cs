@@ -102,7 +102,7 @@ public class veryHighQualityVartija : MonoBehaviour
             Debug.DrawRay(w, transform.forward * väistämisHerkkyys, Color.red);
 
             if (Physics.Raycast(v, transform.forward, väistämisHerkkyys) || Physics.Raycast(w, transform.forward, väistämisHerkkyys) && Physics.Raycast(p, lookPos, väistämisHerkkyys)) {
-                transform.Rotate(new Vector3(0, väistämisNopeus * Time.deltaTime, 0)); ;
+                transform.Rotate(new Vector3(0, väistämisNopeus * Time.deltaTime, 0));
             }
             else if (!Physics.Raycast(p, lookPos, väistämisHerkkyys))
             {   if (prevRotation != rotation)

@@ -11,7 +11,7 @@ public class turnX : MonoBehaviour
    
     void Start()
     {
-        rotation = new Vector3(0, 0, 0);
+        rotation = Vector3.zero;
     }
 
     // Update is called once per frame

@@ -49,7 +49,7 @@ public class Idie : MonoBehaviour
 
                 
 
-                col.size = new Vector3(0, 0, 0); //sammutetaan omistajan collider
+                col.size = Vector3.zero; //sammutetaan omistajan collider
                 col.isTrigger = true;
 
                 if (ctrl != null) //Jos ihminen sammuta collider
@@ -57,7 +57,7 @@ public class Idie : MonoBehaviour
                     ctrl.enabled = false;
                 }
 
-                if (opjekti != false) //Ohuella deobjektilla voi sammuttaa lisää jos omistaja on ohueuden sammutin
+                if (opjekti) //Ohuella deobjektilla voi sammuttaa lisää jos omistaja on ohueuden sammutin
                 {
                     opjekti.SetActive(false);
                 }
