@@ -84,11 +84,11 @@ public class veryHighQualityVartija : MonoBehaviour
             Vector3 p = transform.position;
             p.y += VäistämisenTunnistusKorkeus;
 
-            Vector3 v = p;
-            Vector3 w = p;
+            Vector3 vasen = p;
+            Vector3 oikea = p;
 
-            v.x -= 15;
-            w.x += 15;
+            vasen.x -= 15;
+            oikea.x += 15;
 
 
             
@@ -98,10 +98,10 @@ public class veryHighQualityVartija : MonoBehaviour
             rotation = Quaternion.LookRotation(lookPos);
 
             Debug.DrawRay(p, transform.forward * väistämisHerkkyys, Color.green);
-            Debug.DrawRay(v, transform.forward * väistämisHerkkyys, Color.red);
-            Debug.DrawRay(w, transform.forward * väistämisHerkkyys, Color.red);
+            Debug.DrawRay(vasen, transform.forward * väistämisHerkkyys, Color.red);
+            Debug.DrawRay(oikea, transform.forward * väistämisHerkkyys, Color.red);
 
-            if (Physics.Raycast(v, transform.forward, väistämisHerkkyys) || Physics.Raycast(w, transform.forward, väistämisHerkkyys) && Physics.Raycast(p, lookPos, väistämisHerkkyys)) {
+            if (Physics.Raycast(vasen, transform.forward, väistämisHerkkyys) || Physics.Raycast(oikea, transform.forward, väistämisHerkkyys) && Physics.Raycast(p, lookPos, väistämisHerkkyys)) {
                 transform.Rotate(new Vector3(0, väistämisNopeus * Time.deltaTime, 0));
             }
             else if (!Physics.Raycast(p, lookPos, väistämisHerkkyys))

@@ -59,9 +59,9 @@ public class VeitsiScripti : MonoBehaviour
 
 	private void shootParticle(RaycastHit hit) //Partikkeli partikkeli partikkeli oh yeahahahahahaha
 	{
-		GameObject lightshowInDaHoliday = Instantiate(flare, hit.point, Quaternion.LookRotation(hit.normal));
+		GameObject impactGO = Instantiate(flare, hit.point, Quaternion.LookRotation(hit.normal));
 		Debug.Log(hit.transform.name); //näin saa nimen joka venttery uppoaa
-		Destroy(lightshowInDaHoliday, 2); //destroy valot
+		Destroy(impactGO, 2); //destroy valot
 	}
 
 	private void dealForce(RaycastHit hit) //AV Forcen jumalo

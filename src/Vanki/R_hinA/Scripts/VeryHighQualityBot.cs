@@ -68,11 +68,11 @@ public class VeryHighQualityBot : MonoBehaviour
            
             Vector3 position = transform.position;
             position.y += VäistämisenTunnistusKorkeus;
-            Vector3 p = position;
+            Vector3 vasen = position;
 
-            p.x -= 15f;
-            Vector3 a = position;
-            a.x += 15f;
+            vasen.x -= 15f;
+            Vector3 oikea = position;
+            oikea.x += 15f;
 
             
             lookPos = ukkeli.transform.position - transform.position;
@@ -81,11 +81,11 @@ public class VeryHighQualityBot : MonoBehaviour
             
             
             Debug.DrawRay(position, transform.forward * 10000, Color.green);
-            Debug.DrawRay(p, transform.forward * 10000, Color.red);
-            Debug.DrawRay(a, transform.forward * 10000, Color.red);
+            Debug.DrawRay(vasen, transform.forward * 10000, Color.red);
+            Debug.DrawRay(oikea, transform.forward * 10000, Color.red);
 
-            if (Physics.Raycast(p, transform.forward,
-            väistämisHerkkyys) || Physics.Raycast(a, transform.forward,
+            if (Physics.Raycast(vasen, transform.forward,
+            väistämisHerkkyys) || Physics.Raycast(oikea, transform.forward,
             väistämisHerkkyys) && Physics.Raycast(position,lookPos,väistämisHerkkyys))
             {
                 transform.Rotate(new Vector3(0f, väistämisNopeus * Time.deltaTime, 0f));
@@ -171,7 +171,7 @@ public class VeryHighQualityBot : MonoBehaviour
     {
         ääni.Play();
 
-        float awd = Mathf.Round(Random.Range(0f, ampumisTarkkuusProsenteissa
+        float tarkkuusArvonta = Mathf.Round(Random.Range(0f, ampumisTarkkuusProsenteissa
          + Vector3.Distance(transform.position, ukkeli.transform.position) / etäisyydenVaikutuksenVähennys));
         if (Physics.Raycast(transform.position, transform.forward, out RaycastHit info, aseenKantama) && info.transform.CompareTag("Player"))
         {
