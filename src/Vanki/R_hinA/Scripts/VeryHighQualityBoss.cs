@@ -80,8 +80,7 @@ public class VeryHighQualityBoss : MonoBehaviour
             // don't look up or down
 
             transform.rotation = rotation;
-            IEnumerator burst = Burst(shootingSpeed);
-            StartCoroutine(burst);
+            StartCoroutine(Burst(shootingSpeed));
             nextBurst = Time.time + burstInterval;
         }
     }
@@ -107,8 +106,7 @@ public class VeryHighQualityBoss : MonoBehaviour
             lookPos = ukkeli.transform.position - transform.position;
             lookPos.y = 0;
 
-            IEnumerator updDir = updateDirection(lookPos, kääntymisNopeus);
-            StartCoroutine(updDir);
+            StartCoroutine(updateDirection(lookPos, kääntymisNopeus));
             yield return new WaitForSeconds(waitTime);
             
 
